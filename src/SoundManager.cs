@@ -65,7 +65,7 @@ public class SoundManager : MonoBehaviour
 			
 			
 			//Fill the sound effect pool with audio sources
-			for (int x=0;x<audioPoolSize; x+=2)
+			for (int x=0;x<audioPoolSize; x++)
 			{
 				audioSourcePool.Add(gameObject.AddComponent<AudioSource>());
 			}		
