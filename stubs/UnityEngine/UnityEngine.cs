@@ -231,7 +231,10 @@ namespace UnityEngine
 				Send(behaviour, "Start");
 			}
 			Behaviours().ForEach(b => Send(b, "FixedUpdate"));
-			click?.components.ForEach(c => Send(c, "OnMouseDown"));
+			if (click)
+			{
+				click.components.ForEach(c => Send(c, "OnMouseDown"));
+			}
 			Behaviours().ForEach(b => Send(b, "Update"));
 			if (level != null)
 			{
