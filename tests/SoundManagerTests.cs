@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -23,9 +22,9 @@ public class SoundManagerTests
 	}
 
 	// The pool's sources come first; the music's source is added after them.
-	static List<AudioSource> Sources(SoundManager sound)
+	static AudioSource[] Sources(SoundManager sound)
 	{
-		return sound.gameObject.components.OfType<AudioSource>().ToList();
+		return sound.gameObject.components.OfType<AudioSource>().ToArray();
 	}
 
 	[Fact]
