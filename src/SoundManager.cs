@@ -69,6 +69,11 @@ public class SoundManager : MonoBehaviour
 			{
 				audioSourcePool.Add(gameObject.AddComponent<AudioSource>());
 			}		
+			//Make the music source even when no music plays on load
+			if (!currentMusicAudioSource)
+			{
+				currentMusicAudioSource = gameObject.AddComponent<AudioSource>();
+			}
 			//Play maint music when the games start
 			if(musicClips.Count != 0)
 			{
@@ -221,7 +226,6 @@ public class SoundManager : MonoBehaviour
 	
 	//Stop music 
 	public void stopMusic(){
-		// Throws if no music has been played yet, since the source is only created in playMusic.
 		currentMusicAudioSource.Stop();
 	}
 	

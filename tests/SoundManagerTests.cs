@@ -59,16 +59,18 @@ public class SoundManagerTests
 	}
 
 	[Theory]
-	[InlineData(false, 0, "MainMenuMusic")]
-	[InlineData(true, 1, "Level1Music")]
-	[InlineData(true, 2, "Level2Music")]
-	[InlineData(true, 3, "Level3Music")]
-	public void FadeOutChangesToTheGamesTrack(bool playing, int level, string track)
+	[InlineData(false, 0, "MainMenuMusic", true)]
+	[InlineData(true, 1, "Level1Music", true)]
+	[InlineData(true, 1, "Level1Music", false)]
+	[InlineData(true, 2, "Level2Music", true)]
+	[InlineData(true, 3, "Level3Music", true)]
+	public void FadeOutChangesToTheGamesTrack(bool playing, int level, string track, bool onLoad)
 	{
 		GameInfo info = new GameObject("GameInfo").AddComponent<GameInfo>();
 		info.Playing = playing;
 		info.LevelNumber = level;
 		SoundManager sound = Manager();
+		sound.startMusiqueOnLoad = onLoad;
 		sound.musicVolume = 0.2f;
 		Frames.Step();
 		sound.fadeon = true;
