@@ -34,10 +34,10 @@ public class SoundManagerTests
 		Frames.Step();
 		SoundManager copy = Manager();
 		Frames.Step();
-		Assert.False((bool)copy);
+		Assert.False(copy);
 		Application.LoadLevel("MainMenu");
 		Frames.Step();
-		Assert.True((bool)first);
+		Assert.True(first);
 		Assert.Same(first.gameObject, GameObject.Find("AudioSource"));
 	}
 
